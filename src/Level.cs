@@ -360,6 +360,8 @@ public class Level : MonoBehaviour {
             UserCar[i].transform.position = new Vector3(24.5f, -2.612f, 19.9f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
+        // The scene holds the cars inactive; only the chosen one runs.
+        UserCar[i].gameObject.SetActive(true);
 
 		// Reads the same key as i, so this object follows the car that was just placed.
 		int k = PlayerPrefs.GetInt("MyCar");

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Level-completed dialog on MainCamera: scores the seconds left and keeps the stage's high score
+/// and best time under the keys PlayArea.Start reads.
+/// </summary>
+public class GameOver : MonoBehaviour {
+	public int tTime;
+	public int starscore;
+
+	public void gameover()
+	{
+		PlayArea PA = GetComponent<PlayArea>();
+		Timer T = GetComponent<Timer>();
+		PA.LevelCompletedAlert.enabled = true;
+
+		int taken = tTime - T.i;
+		int score = starscore - taken;
+		string pp1 = string.Empty + PlayerPrefs.GetInt("ParkingPlace");
+		if (score > PlayerPrefs.GetInt("HighScore" + pp1))
+			PlayerPrefs.SetInt("HighScore" + pp1, score);
+		int best = PlayerPrefs.GetInt("BestTime" + pp1);
+		if (best == 0 || taken < best)
+			PlayerPrefs.SetInt("BestTime" + pp1, taken);
+
+		best = PlayerPrefs.GetInt("BestTime" + pp1);
+		PA.Highscore.text = PlayerPrefs.GetInt("HighScore" + pp1).ToString();
+		PA.BestTime.text = (best / 60).ToString("00") + ":" + (best % 60).ToString("00");
+	}
+}
