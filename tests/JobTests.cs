@@ -228,5 +228,6 @@ public class JobTests
 		Then(Do("load Splash", "run 0.1"));
 		Assert.Same(first, On<BGSound>("forSound"));
 		Assert.Same(first, BGSound.Instance);
+		Assert.Single(Engine.Objects, g => g.name == "forSound");
 	}
 }
