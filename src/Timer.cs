@@ -31,33 +31,18 @@ public class Timer : MonoBehaviour {
 				i--;
 				if (i <= 0)
 				{
-					StartCoroutine("TimesUp");
+					// Time is up: parking can no longer start, then the level fails as after the
+					// fifth crash.
+					timemilli = false;
+					GetComponent<CarParking>().supposelevelfail = false;
+					GetComponent<PlayArea>().TimesUp.enabled = true;
+					GameObject foo1 = GameObject.Find("forSound");
+					BGSound bs = foo1.GetComponent<BGSound>();
+					bs.playAreaStop();
+					GetComponent<CarLife>().StartCoroutine("WaitFor2Seconds");
 					yield break;
 				}
 			}
 		}
-	}
-
-	IEnumerator TimesUp()
-	{
-		timemilli = false;
-		GameObject foo = GameObject.Find("MainCamera");
-		CarParking CP = foo.GetComponent<CarParking>();
-		CP.supposelevelfail = false;
-		PlayArea PA = foo.GetComponent<PlayArea>();
-		PA.TimesUp.enabled = true;
-		GameObject foo1 = GameObject.Find("forSound");
-		BGSound bs = foo1.GetComponent<BGSound>();
-		bs.playAreaStop();
-
-		yield return new WaitForSeconds(1f);
-		PA.TimesUp.enabled = false;
-		PlayerPrefs.SetInt("ChooseCar", 0);
-		GameObject go = GameObject.Find("Add");
-		GoogleMobileAdsDemoScript add = go.GetComponent<GoogleMobileAdsDemoScript>();
-		add.showI();
-		PA.LevelFailedAlert.enabled = true;
-		bs.GameOverPlay();
-		Time.timeScale = 0;
 	}
 }
