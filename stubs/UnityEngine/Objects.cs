@@ -63,12 +63,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() where T : Component
-		{
-			foreach (Component c in components)
-				if (c is T t) return t;
-			return null;
-		}
+		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
 		public Component GetComponent(Type type)
 		{
