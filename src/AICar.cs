@@ -51,8 +51,8 @@ public class AICar : MonoBehaviour {
 		path = new List<Transform>();
 		foreach(Transform PathObjects in PathObj)
 		{
-			// Skips this car's own transform if it sits under pathGroup.
-			if(PathObjects != transform)
+			// Skips the group's own transform: only its children are waypoints.
+			if(PathObjects != pathGroup)
 			{
 				path.Add(PathObjects);
 			}

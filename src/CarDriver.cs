@@ -82,13 +82,13 @@ public class CarDriver : MonoBehaviour
 		rb = GetComponent<Rigidbody>();
 		hited = true;
 
-		// GetComponentsInChildren includes ResetPoint itself, so ResetPoint also ends up in path;
-		// the comparison below only removes this car's own transform.
+		// GetComponentsInChildren includes ResetPoint itself; the comparison below leaves it out,
+		// so path holds only the road points under it.
 		path_objs = ResetPoint.GetComponentsInChildren<Transform>();
 		path = new List<Transform>();
 		foreach (Transform t in path_objs)
 		{
-			if (t != transform)
+			if (t != ResetPoint)
 			{
 				path_objs = ResetPoint.GetComponentsInChildren<Transform>();
 				path.Add(t);

@@ -168,6 +168,9 @@ public class JobTests
 		Play(Stage1, Do("move Car0 19 4 1", "velocity Car0 3 0 0", "click PlayArea.ResetCar"));
 		Assert.Equal(new Vector3(20, -2.4f, 0), GameObject.Find("Car0").transform.position);
 		Assert.Equal(Vector3.zero, On<Rigidbody>("Car0").velocity);
+		// The road points' parent is no road point.
+		Then(Do("move Car0 -12 4 10", "click PlayArea.ResetCar"));
+		Assert.Equal(new Vector3(-20, -2.4f, 0), GameObject.Find("Car0").transform.position);
 	}
 
 	[Fact]
@@ -200,10 +203,12 @@ public class JobTests
 	[Fact]
 	public void TrafficSteersToItsWaypointsAndHoldsForThePlayer()
 	{
-		Play(Stage1, Do("move AICar -5 -2.4 -8.5", "run 0.1"));
+		// From its start the car heads for the first waypoint, not for the group's origin ahead.
+		Play(Stage1);
 		AICar ai = On<AICar>("AICar");
-		Assert.Equal(1, ai.curentObj);
 		Assert.True(ai.FrontLeftWheel.steerAngle > 0);
+		Then(Do("move AICar 5 -2.4 -8.5", "run 0.1"));
+		Assert.Equal(1, ai.curentObj);
 		Assert.Equal(20, ai.RearLeftWheel.motorTorque);
 		Then(Do("enter AICar Car0", "run 0.1"));
 		Assert.Equal(200, ai.RearLeftWheel.brakeTorque);

@@ -123,10 +123,10 @@ public class RuleTests
 	{
 		Play(Stage1);
 		AICar ai = On<AICar>("AICar");
-		ai.curentObj = 3;
+		ai.curentObj = 2;
 		Then(Do("move AICar -5 -2.4 4.5", "run 0.1"));
 		Assert.Equal(0, ai.curentObj);
-		Then(Do("move AICar -5 -2.4 -10", "velocity AICar 0 0 2", "run 0.1"));
+		Then(Do("move AICar 5 -2.4 -10", "velocity AICar 0 0 2", "run 0.1"));
 		Assert.Equal(30, ai.RearLeftWheel.brakeTorque);
 		Then(Do("velocity AICar 0 0 0", "move AICar 3 -2.4 0", "enter AICar Car0", "run 31"));
 		Assert.Equal(new Vector3(3, -2.4f, 0), GameObject.Find("AICar").transform.position);
