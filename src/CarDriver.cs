@@ -202,6 +202,10 @@ public class CarDriver : MonoBehaviour
 					RearRightWheel.brakeTorque = brakeTroque;
 					FrontLeftWheel.brakeTorque = brakeTroque;
 					FrontRightWheel.brakeTorque = brakeTroque;
+					RearLeftWheel.motorTorque = 0f;
+					RearRightWheel.motorTorque = 0f;
+					FrontLeftWheel.motorTorque = 0f;
+					FrontRightWheel.motorTorque = 0f;
 				}
 				else
 				{
@@ -255,6 +259,10 @@ public class CarDriver : MonoBehaviour
 					RearRightWheel.brakeTorque = brakeTroque;
 					FrontLeftWheel.brakeTorque = brakeTroque;
 					FrontRightWheel.brakeTorque = brakeTroque;
+					RearLeftWheel.motorTorque = 0f;
+					RearRightWheel.motorTorque = 0f;
+					FrontLeftWheel.motorTorque = 0f;
+					FrontRightWheel.motorTorque = 0f;
 				}
 				else
 				{

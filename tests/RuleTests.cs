@@ -36,13 +36,14 @@ public class RuleTests
 	[Fact]
 	public void PedalsBrakeFirstWhileRollingTheOtherWayAndCoastPastTopSpeed()
 	{
-		// Car0 faces -x, so +x is backwards.
-		Play(Stage1, Do("velocity Car0 2 0 0", "key up", "run 0.1"));
+		// Car0 faces -x, so +x is backwards. Each brake follows a frame of drive the other way.
+		Play(Stage1, Do("key down", "run 0.1", "unkey down", "velocity Car0 2 0 0", "key up", "run 0.1"));
 		CarDriver car = On<CarDriver>("Car0");
 		Assert.Equal(50, car.FrontLeftWheel.brakeTorque);
 		Assert.Equal(0, car.RearLeftWheel.motorTorque);
-		Then(Do("unkey up", "velocity Car0 -2 0 0", "key down", "run 0.1"));
+		Then(Do("velocity Car0 0 0 0", "run 0.1", "unkey up", "velocity Car0 -2 0 0", "key down", "run 0.1"));
 		Assert.Equal(50, car.RearRightWheel.brakeTorque);
+		Assert.Equal(0, car.FrontLeftWheel.motorTorque);
 		Then(Do("velocity Car0 100 0 0", "run 0.1"));
 		Assert.Equal(30, car.RearRightWheel.brakeTorque);
 		Assert.Equal(0, car.FrontRightWheel.motorTorque);
