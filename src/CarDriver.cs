@@ -274,8 +274,8 @@ public class CarDriver : MonoBehaviour
 					RearRightWheel.motorTorque = revMaxTroque * -1;
 					FrontLeftWheel.motorTorque = revMaxTroque * -1;
 					FrontRightWheel.motorTorque = revMaxTroque * -1;
-					// The reverse push runs along local up, not the axis used for forward.
-					rb.AddForce(transform.up * (revMaxTroque * -1));
+					// The reverse push runs back along the same axis as forward.
+					rb.AddForce(transform.right * (revMaxTroque * -1));
 				}
 
 			}
