@@ -236,8 +236,9 @@ public class PlayArea : MonoBehaviour {
     {
         ClickSound();
         Time.timeScale = 1;
-        int k = PlayerPrefs.GetInt("ParkingPlace");
-        PlayerPrefs.SetInt("ParkingPlace", k-1);
+        // The stage this scene set up: levelUpValueSet leaves stage 25 unadvanced.
+        int k = GetComponent<Level>().p;
+        PlayerPrefs.SetInt("ParkingPlace", k+1);
 
         Application.LoadLevel("Loading");
     }
