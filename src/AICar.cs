@@ -2,12 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Marker attribute that takes a type and stores nothing.
-/// </summary>
-public sealed class MonoPInvokeCallbackAttribute : System.Attribute {
-    public MonoPInvokeCallbackAttribute(System.Type type) {}
-}
 public class AICar : MonoBehaviour {
 	public float speed;
 	public float SpeedDistance;
