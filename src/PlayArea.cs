@@ -45,11 +45,10 @@ public class PlayArea : MonoBehaviour {
             Highscore.text = PlayerPrefs.GetInt("HighScore" + pp1).ToString();
 
             int bestTimeInSec = PlayerPrefs.GetInt("BestTime"+pp1);
-            // The first value is whole minutes and the second the remaining seconds. 125 gives
-            // "02:05".
-            int BestTimeSec = bestTimeInSec/60;
-            int BestTimeMin = bestTimeInSec%60;
-            BestTime.text = BestTimeSec.ToString("00") +":"+ BestTimeMin.ToString("00");
+            // Whole minutes, then the remaining seconds: 125 gives "02:05".
+            int BestTimeMin = bestTimeInSec/60;
+            int BestTimeSec = bestTimeInSec%60;
+            BestTime.text = BestTimeMin.ToString("00") +":"+ BestTimeSec.ToString("00");
         }
         
 		// Indexed by stage minus one, so LevelChangeNo needs an entry for each of the 25 stages.
