@@ -68,8 +68,7 @@ public class BGSound : MonoBehaviour {
 	public void PlayAreaStart()
 	{
 		// GetInt gives 0 for a missing key, so the sound plays unless the stored car is 1.
-		var temp1 = PlayerPrefs.GetInt("MyCar");
-		if (temp1 == 1)
+		if (PlayerPrefs.GetInt("MyCar") == 1)
 		
 			return;
 		

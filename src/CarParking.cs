@@ -85,9 +85,7 @@ public class CarParking : MonoBehaviour
 				// out.
 				CD1.enabled=false;
 
-				GameObject foo12 = GameObject.Find("MainCamera");
-
-				Timer T = foo12.GetComponent<Timer>();
+				Timer T = foo.GetComponent<Timer>();
 				T.StopCoroutine("GoTimer");
 				T.timemilli = false;
 

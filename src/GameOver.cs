@@ -16,15 +16,15 @@ public class GameOver : MonoBehaviour {
 
 		int taken = tTime - T.i;
 		int score = starscore - taken;
-		string pp1 = string.Empty + PlayerPrefs.GetInt("ParkingPlace");
-		if (score > PlayerPrefs.GetInt("HighScore" + pp1))
-			PlayerPrefs.SetInt("HighScore" + pp1, score);
-		int best = PlayerPrefs.GetInt("BestTime" + pp1);
+		int stage = PlayerPrefs.GetInt("ParkingPlace");
+		if (score > PlayerPrefs.GetInt("HighScore" + stage))
+			PlayerPrefs.SetInt("HighScore" + stage, score);
+		int best = PlayerPrefs.GetInt("BestTime" + stage);
 		if (best == 0 || taken < best)
-			PlayerPrefs.SetInt("BestTime" + pp1, taken);
+			PlayerPrefs.SetInt("BestTime" + stage, taken);
 
-		best = PlayerPrefs.GetInt("BestTime" + pp1);
-		PA.Highscore.text = PlayerPrefs.GetInt("HighScore" + pp1).ToString();
+		best = PlayerPrefs.GetInt("BestTime" + stage);
+		PA.Highscore.text = PlayerPrefs.GetInt("HighScore" + stage).ToString();
 		PA.BestTime.text = (best / 60).ToString("00") + ":" + (best % 60).ToString("00");
 	}
 }

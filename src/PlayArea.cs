@@ -34,17 +34,16 @@ public class PlayArea : MonoBehaviour {
 		// High score and best time are stored per stage under keys like "HighScore7" and
 		// "BestTime7". A stored 0 is shown as "NA".
 		int pp = PlayerPrefs.GetInt("ParkingPlace");
-        string pp1 =  string.Empty + pp;
-        if(PlayerPrefs.GetInt("HighScore"+pp1) == 0)
+        if(PlayerPrefs.GetInt("HighScore"+pp) == 0)
         {
             Highscore.text ="NA";
             BestTime.text ="NA";
         }
         else
         {
-            Highscore.text = PlayerPrefs.GetInt("HighScore" + pp1).ToString();
+            Highscore.text = PlayerPrefs.GetInt("HighScore" + pp).ToString();
 
-            int bestTimeInSec = PlayerPrefs.GetInt("BestTime"+pp1);
+            int bestTimeInSec = PlayerPrefs.GetInt("BestTime"+pp);
             // Whole minutes, then the remaining seconds: 125 gives "02:05".
             int BestTimeMin = bestTimeInSec/60;
             int BestTimeSec = bestTimeInSec%60;
