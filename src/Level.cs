@@ -49,9 +49,9 @@ public class Level : MonoBehaviour {
         // Needs an object named "MainCamera" that carries GameOver, PlayArea and Timer. If it is
         // missing, Find returns null and the next lines throw.
         GameObject cam = GameObject.Find("MainCamera");
-        GameOver jsScriptFinished = cam.GetComponent<GameOver>();
-        PlayArea jsScriptFinished11 = cam.GetComponent<PlayArea>();
-        Timer jsScript1 = cam.GetComponent<Timer>();
+        GameOver gameOver = cam.GetComponent<GameOver>();
+        PlayArea playArea = cam.GetComponent<PlayArea>();
+        Timer timer = cam.GetComponent<Timer>();
 		
         
         
@@ -64,10 +64,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[0].SetActive(true);
-            jsScript1.i = 65;
-            jsScriptFinished.tTime = 65;
-            jsScriptFinished.starscore = 65;
-            jsScriptFinished11.time = 65;
+            timer.i = 65;
+            gameOver.tTime = 65;
+            gameOver.starscore = 65;
+            playArea.time = 65;
             UserCar[i].transform.position = new Vector3(-10.407f, -2.34f, 18.72f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 180, 0);
         
@@ -77,10 +77,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 1);
 			XmasDecoration[4].SetActive(true);
-            jsScript1.i = 54;
-            jsScriptFinished.tTime = 54;
-            jsScriptFinished.starscore = 54;
-            jsScriptFinished11.time = 54;
+            timer.i = 54;
+            gameOver.tTime = 54;
+            gameOver.starscore = 54;
+            playArea.time = 54;
             UserCar[i].transform.position = new Vector3(-28.09f, -2.106f, 15.81f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 180, 0);
         }
@@ -89,10 +89,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[1].SetActive(true);
-            jsScript1.i = 69;
-            jsScriptFinished.tTime = 69;
-            jsScriptFinished.starscore = 69;
-            jsScriptFinished11.time = 69;
+            timer.i = 69;
+            gameOver.tTime = 69;
+            gameOver.starscore = 69;
+            playArea.time = 69;
             UserCar[i].transform.position = new Vector3(-25.341f, -2.11f, -8.49f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 90, 0);
         }
@@ -101,10 +101,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[3].SetActive(true);
-            jsScript1.i = 64;
-            jsScriptFinished.tTime = 64;
-            jsScriptFinished.starscore = 64;
-            jsScriptFinished11.time = 64;
+            timer.i = 64;
+            gameOver.tTime = 64;
+            gameOver.starscore = 64;
+            playArea.time = 64;
             UserCar[i].transform.position = new Vector3(27.8f, -2.557f, -7.742f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -113,10 +113,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[0].SetActive(true);
-            jsScript1.i = 80;
-            jsScriptFinished.tTime = 80;
-            jsScriptFinished.starscore = 80;
-            jsScriptFinished11.time = 80;
+            timer.i = 80;
+            gameOver.tTime = 80;
+            gameOver.starscore = 80;
+            playArea.time = 80;
             UserCar[i].transform.position = new Vector3(27.8f, -2.624f, 5.73f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -125,10 +125,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 70;
-            jsScriptFinished.tTime = 70;
-            jsScriptFinished.starscore = 70;
-            jsScriptFinished11.time = 70;
+            timer.i = 70;
+            gameOver.tTime = 70;
+            gameOver.starscore = 70;
+            playArea.time = 70;
             UserCar[i].transform.position = new Vector3(21.874f, -2.647f, 17.548f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 180, 0);
         }
@@ -137,10 +137,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[1].SetActive(true);
-            jsScript1.i = 86;
-            jsScriptFinished.tTime = 86;
-            jsScriptFinished.starscore = 86;
-            jsScriptFinished11.time = 86;
+            timer.i = 86;
+            gameOver.tTime = 86;
+            gameOver.starscore = 86;
+            playArea.time = 86;
             UserCar[i].transform.position = new Vector3(12.06f, -2.409f, 3.29f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 0, 0);
         }
@@ -149,10 +149,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[8].SetActive(true);
-            jsScript1.i = 76;
-            jsScriptFinished.tTime = 76;
-            jsScriptFinished.starscore = 76;
-            jsScriptFinished11.time = 76;
+            timer.i = 76;
+            gameOver.tTime = 76;
+            gameOver.starscore = 76;
+            playArea.time = 76;
             UserCar[i].transform.position = new Vector3(2.92f, -2.675f, 19.748f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 90, 0);
         }
@@ -161,10 +161,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[6].SetActive(true);
-            jsScript1.i = 106;
-            jsScriptFinished.tTime = 106;
-            jsScriptFinished.starscore = 106;
-            jsScriptFinished11.time = 106;
+            timer.i = 106;
+            gameOver.tTime = 106;
+            gameOver.starscore = 106;
+            playArea.time = 106;
             UserCar[i].transform.position = new Vector3(3.259f, -2.297f, -8.34f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 0, 0);
         }
@@ -173,10 +173,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[9].SetActive(true);
-            jsScript1.i = 87;
-            jsScriptFinished.tTime = 87;
-            jsScriptFinished.starscore = 87;
-            jsScriptFinished11.time = 87;
+            timer.i = 87;
+            gameOver.tTime = 87;
+            gameOver.starscore = 87;
+            playArea.time = 87;
             UserCar[i].transform.position = new Vector3(10.712f, -2.415f, 0.652f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -185,10 +185,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 93;
-            jsScriptFinished.tTime = 93;
-            jsScriptFinished.starscore = 93;
-            jsScriptFinished11.time = 93;
+            timer.i = 93;
+            gameOver.tTime = 93;
+            gameOver.starscore = 93;
+            playArea.time = 93;
             UserCar[i].transform.position = new Vector3(25.84f, -2.594f, 12.512f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -197,10 +197,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[10].SetActive(true);
-            jsScript1.i = 83;
-            jsScriptFinished.tTime = 83;
-            jsScriptFinished.starscore = 83;
-            jsScriptFinished11.time = 83;
+            timer.i = 83;
+            gameOver.tTime = 83;
+            gameOver.starscore = 83;
+            playArea.time = 83;
             UserCar[i].transform.position = new Vector3(17.6f, -2.353f, -5.81f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -209,10 +209,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 110;
-            jsScriptFinished.tTime = 110;
-            jsScriptFinished.starscore = 110;
-            jsScriptFinished11.time = 110;
+            timer.i = 110;
+            gameOver.tTime = 110;
+            gameOver.starscore = 110;
+            playArea.time = 110;
             UserCar[i].transform.position = new Vector3(-17.36f, -2.072f, -4.66f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 180, 0);
         }
@@ -221,10 +221,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[2].SetActive(true);
-            jsScript1.i = 89;
-            jsScriptFinished.tTime = 89;
-            jsScriptFinished.starscore = 89;
-            jsScriptFinished11.time = 89;
+            timer.i = 89;
+            gameOver.tTime = 89;
+            gameOver.starscore = 89;
+            playArea.time = 89;
             UserCar[i].transform.position = new Vector3(-5.46f, -2.308f, 12.14f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 180, 0);
         }
@@ -233,10 +233,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[10].SetActive(true);
-            jsScript1.i = 116;
-            jsScriptFinished.tTime = 116;
-            jsScriptFinished.starscore = 116;
-            jsScriptFinished11.time = 116;
+            timer.i = 116;
+            gameOver.tTime = 116;
+            gameOver.starscore = 116;
+            playArea.time = 116;
             UserCar[i].transform.position = new Vector3(6.04f, -2.31f, -11.36f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 90, 0);
         }
@@ -245,10 +245,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 98;
-            jsScriptFinished.tTime = 98;
-            jsScriptFinished.starscore = 98;
-            jsScriptFinished11.time = 98;
+            timer.i = 98;
+            gameOver.tTime = 98;
+            gameOver.starscore = 98;
+            playArea.time = 98;
             UserCar[i].transform.position = new Vector3(7.856f, -2.377f, 3.475f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 90, 0);
         }
@@ -257,10 +257,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[5].SetActive(true);
-            jsScript1.i = 116;
-            jsScriptFinished.tTime = 116;
-            jsScriptFinished.starscore = 116;
-            jsScriptFinished11.time = 116;
+            timer.i = 116;
+            gameOver.tTime = 116;
+            gameOver.starscore = 116;
+            playArea.time = 116;
             UserCar[i].transform.position = new Vector3(15.35f, -2.284f, -14.38f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -269,10 +269,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 115;
-            jsScriptFinished.tTime = 115;
-            jsScriptFinished.starscore = 115;
-            jsScriptFinished11.time = 115;
+            timer.i = 115;
+            gameOver.tTime = 115;
+            gameOver.starscore = 115;
+            playArea.time = 115;
             UserCar[i].transform.position = new Vector3(14.81f, -2.421f, 4.955f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 0, 0);
         }
@@ -281,10 +281,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[9].SetActive(true);
-            jsScript1.i = 113;
-            jsScriptFinished.tTime = 113;
-            jsScriptFinished.starscore = 113;
-            jsScriptFinished11.time = 113;
+            timer.i = 113;
+            gameOver.tTime = 113;
+            gameOver.starscore = 113;
+            playArea.time = 113;
             UserCar[i].transform.position = new Vector3(-14.7f, -2.194f, -1.48f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 90, 0);
         }
@@ -293,10 +293,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 1);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 106;
-            jsScriptFinished.tTime = 106;
-            jsScriptFinished.starscore = 106;
-            jsScriptFinished11.time = 106;
+            timer.i = 106;
+            gameOver.tTime = 106;
+            gameOver.starscore = 106;
+            playArea.time = 106;
             UserCar[i].transform.position = new Vector3(7.49f, -2.288f, -0.311f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 90, 0);
         }
@@ -305,10 +305,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 0);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[5].SetActive(true);
-            jsScript1.i = 82;
-            jsScriptFinished.tTime = 82;
-            jsScriptFinished.starscore = 82;
-            jsScriptFinished11.time = 82;
+            timer.i = 82;
+            gameOver.tTime = 82;
+            gameOver.starscore = 82;
+            playArea.time = 82;
             UserCar[i].transform.position = new Vector3(3.42f, -2.293f, -17.41f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 0, 0);
         }
@@ -317,10 +317,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[1].SetActive(true);
-            jsScript1.i = 78;
-            jsScriptFinished.tTime = 78;
-            jsScriptFinished.starscore = 78;
-            jsScriptFinished11.time = 78;
+            timer.i = 78;
+            gameOver.tTime = 78;
+            gameOver.starscore = 78;
+            playArea.time = 78;
             UserCar[i].transform.position = new Vector3(-21.03f, -2.14f, -7f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -329,10 +329,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[8].SetActive(true);
-            jsScript1.i = 98;
-            jsScriptFinished.tTime = 98;
-            jsScriptFinished.starscore = 98;
-            jsScriptFinished11.time = 98;
+            timer.i = 98;
+            gameOver.tTime = 98;
+            gameOver.starscore = 98;
+            playArea.time = 98;
             UserCar[i].transform.position = new Vector3(-3.17f, -2.29f, 3.15f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -341,10 +341,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[7].SetActive(true);
-            jsScript1.i = 98;
-            jsScriptFinished.tTime = 98;
-            jsScriptFinished.starscore = 98;
-            jsScriptFinished11.time = 98;
+            timer.i = 98;
+            gameOver.tTime = 98;
+            gameOver.starscore = 98;
+            playArea.time = 98;
             UserCar[i].transform.position = new Vector3(17.334f, -2.319f, -14.335f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
@@ -353,10 +353,10 @@ public class Level : MonoBehaviour {
             PlayerPrefs.SetInt("Boy", 2);
             PlayerPrefs.SetInt("Girl", 0);
             XmasDecoration[4].SetActive(true);
-            jsScript1.i = 120;
-            jsScriptFinished.tTime = 120;
-            jsScriptFinished.starscore = 120;
-            jsScriptFinished11.time = 120;
+            timer.i = 120;
+            gameOver.tTime = 120;
+            gameOver.starscore = 120;
+            playArea.time = 120;
             UserCar[i].transform.position = new Vector3(24.5f, -2.612f, 19.9f);
 			UserCar[i].transform.rotation = Quaternion.Euler(0, 270, 0);
         }
