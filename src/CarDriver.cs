@@ -587,8 +587,8 @@ public class CarDriver : MonoBehaviour
 			PA.CollectedPoints.text = count.ToString("00");
 			PA.CheckPointCollected.Play("CollectedPoints");
 
-			GameObject foo1 = GameObject.Find("forSound");
-			BGSound bs = foo1.GetComponent<BGSound>();
+			GameObject forSound = GameObject.Find("forSound");
+			BGSound bs = forSound.GetComponent<BGSound>();
 			bs.PointCollect();
 			Level e = foo.GetComponent<Level>();
 			e.ShowNextPoint();

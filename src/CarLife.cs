@@ -43,8 +43,8 @@ public class CarLife : MonoBehaviour
 			CP.supposelevelfail = false;
 			PlayArea PA = foo.GetComponent<PlayArea>();
 			PA.Crashed.enabled = true;
-			GameObject foo1 = GameObject.Find("forSound");
-			BGSound bs = foo1.GetComponent<BGSound>();
+			GameObject forSound = GameObject.Find("forSound");
+			BGSound bs = forSound.GetComponent<BGSound>();
 			bs.playAreaStop();
 		
 			StartCoroutine("WaitFor2Seconds");
@@ -64,8 +64,8 @@ public class CarLife : MonoBehaviour
 		add.showI();
 
 		PA.LevelFailedAlert.enabled = true;
-		GameObject go1 = GameObject.Find("forSound");
-		BGSound bs = go1.GetComponent<BGSound>();
+		GameObject forSound = GameObject.Find("forSound");
+		BGSound bs = forSound.GetComponent<BGSound>();
 		bs.GameOverPlay();
 
 		// Pausing with timeScale 0 also freezes any WaitForSeconds still pending.

@@ -76,8 +76,8 @@ public class CarParking : MonoBehaviour
 
 				CD1.FireWorks.SetActive(true);
 
-				GameObject foo1 = GameObject.Find("forSound");
-				BGSound bs = foo1.GetComponent<BGSound>();
+				GameObject forSound = GameObject.Find("forSound");
+				BGSound bs = forSound.GetComponent<BGSound>();
 				bs.bgStop();
 				bs.playAreaStop();
 				bs.GameWinPlay();

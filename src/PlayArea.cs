@@ -113,9 +113,9 @@ public class PlayArea : MonoBehaviour {
         int i = PlayerPrefs.GetInt("sound1");
         if (i != 1)
         {
-            GameObject BGc = GameObject.Find("forSound");
-            BGSound jsScriptBgSound1 = BGc.GetComponent<BGSound>();
-            jsScriptBgSound1.BTEffect();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound bs = forSound.GetComponent<BGSound>();
+            bs.BTEffect();
 
         }
     }
@@ -161,8 +161,8 @@ public class PlayArea : MonoBehaviour {
         int i = PlayerPrefs.GetInt("soundImage");
         if (i != 1)
         {
-            GameObject Splash2 = GameObject.Find("forSound");
-            BGSound ss = Splash2.GetComponent<BGSound>();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound ss = forSound.GetComponent<BGSound>();
             ss.bgStop();
             ss.PlayAreaStart();
             ss.playAreaPlay();
@@ -172,8 +172,8 @@ public class PlayArea : MonoBehaviour {
         }
         else
         {
-            GameObject Splash1 = GameObject.Find("forSound");
-            BGSound ss = Splash1.GetComponent<BGSound>();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound ss = forSound.GetComponent<BGSound>();
             ss.bgStop();
             ss.playAreaStop();
             MusicCheck.enabled = false;
@@ -247,10 +247,10 @@ public class PlayArea : MonoBehaviour {
         int i = PlayerPrefs.GetInt("sound1");
         if (i == 0)
         {
-            GameObject BGm = GameObject.Find("forSound");
-            BGSound jsScriptBgSound3 = BGm.GetComponent<BGSound>();
-            jsScriptBgSound3.bgStop();
-            jsScriptBgSound3.playAreaStop();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound bs = forSound.GetComponent<BGSound>();
+            bs.bgStop();
+            bs.playAreaStop();
 
             MusicCheck.enabled = false;
             MusciOn_OFf.texture = MusicOnoff[0];
@@ -261,10 +261,10 @@ public class PlayArea : MonoBehaviour {
         }
         else
         {
-            GameObject BGm = GameObject.Find("forSound");
-            BGSound jsScriptBgSound3 = BGm.GetComponent<BGSound>();
-            jsScriptBgSound3.bgStop();
-            jsScriptBgSound3.playAreaPlay();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound bs = forSound.GetComponent<BGSound>();
+            bs.bgStop();
+            bs.playAreaPlay();
 
             MusicCheck.enabled = true;
             MusciOn_OFf.texture = MusicOnoff[1];

@@ -36,8 +36,8 @@ public class Timer : MonoBehaviour {
 					timemilli = false;
 					GetComponent<CarParking>().supposelevelfail = false;
 					GetComponent<PlayArea>().TimesUp.enabled = true;
-					GameObject foo1 = GameObject.Find("forSound");
-					BGSound bs = foo1.GetComponent<BGSound>();
+					GameObject forSound = GameObject.Find("forSound");
+					BGSound bs = forSound.GetComponent<BGSound>();
 					bs.playAreaStop();
 					GetComponent<CarLife>().StartCoroutine("WaitFor2Seconds");
 					yield break;
