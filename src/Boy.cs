@@ -9,11 +9,11 @@ public class Boy : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int temp = PlayerPrefs.GetInt("MyCar");
+		int myCar = PlayerPrefs.GetInt("MyCar");
 		GameObject camera = GameObject.Find("MainCamera");
 		PlayArea playareaobj = camera.GetComponent<PlayArea>();
 		// The stored car index selects the player's car from PlayArea on MainCamera, every frame.
-		float muDist=Vector3.Distance(this.transform.position,playareaobj.UserCar[temp].transform.position);
+		float muDist=Vector3.Distance(this.transform.position,playareaobj.UserCar[myCar].transform.position);
 		if(muDist<2.5){
 			if(b==0)
 				this.animation.Play("BoyClapping");

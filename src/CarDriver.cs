@@ -590,8 +590,8 @@ public class CarDriver : MonoBehaviour
 			GameObject forSound = GameObject.Find("forSound");
 			BGSound bs = forSound.GetComponent<BGSound>();
 			bs.PointCollect();
-			Level e = foo.GetComponent<Level>();
-			e.ShowNextPoint();
+			Level level = foo.GetComponent<Level>();
+			level.ShowNextPoint();
 
 		}
 	}

@@ -71,10 +71,10 @@ public class CarParking : MonoBehaviour
 				GameObject foo = GameObject.Find("MainCamera");
 				PlayArea PA = foo.GetComponent<PlayArea>();
 				// Index comes from "MyCar", so UserCar must list the cars in that order.
-				CarDriver CD1 = PA.UserCar[current].GetComponent<CarDriver>();
+				CarDriver CD = PA.UserCar[current].GetComponent<CarDriver>();
 
 
-				CD1.FireWorks.SetActive(true);
+				CD.FireWorks.SetActive(true);
 
 				GameObject forSound = GameObject.Find("forSound");
 				BGSound bs = forSound.GetComponent<BGSound>();
@@ -83,7 +83,7 @@ public class CarParking : MonoBehaviour
 				bs.GameWinPlay();
 				// Disabling the driver stops gethited from resetting the bar while the win plays
 				// out.
-				CD1.enabled=false;
+				CD.enabled=false;
 
 				Timer T = foo.GetComponent<Timer>();
 				T.StopCoroutine("GoTimer");

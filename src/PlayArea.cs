@@ -79,16 +79,16 @@ public class PlayArea : MonoBehaviour {
         StartCoroutine("SetTime");
         VolumeONOFF();
         GameObject AdSetUp = GameObject.Find("Add");
-        GoogleMobileAdsDemoScript jsScriptFBInterstitial = AdSetUp.GetComponent<GoogleMobileAdsDemoScript>();
-        jsScriptFBInterstitial.showB();
+        GoogleMobileAdsDemoScript ads = AdSetUp.GetComponent<GoogleMobileAdsDemoScript>();
+        ads.showB();
     }
     IEnumerator DisplayAdds()
     {
         yield return new WaitForSeconds(0.5f);
         GameObject AdSetUp = GameObject.Find("Add");
-        GoogleMobileAdsDemoScript jsScriptFBInterstitial = AdSetUp.GetComponent<GoogleMobileAdsDemoScript>();
+        GoogleMobileAdsDemoScript ads = AdSetUp.GetComponent<GoogleMobileAdsDemoScript>();
 
-        jsScriptFBInterstitial.showB();
+        ads.showB();
 
     }
     IEnumerator SetTime()
@@ -304,8 +304,8 @@ public class PlayArea : MonoBehaviour {
     {
         ClickSound();
         int k = PlayerPrefs.GetInt("MyCar");
-        CarDriver j = UserCar[k].GetComponent<CarDriver>();
-        j.ResetCar();
+        CarDriver CD = UserCar[k].GetComponent<CarDriver>();
+        CD.ResetCar();
     }
     public void CameraClick()
     {
